@@ -11,9 +11,9 @@ namespace BrasaNia
         public static GameObject[] GetSelfAndChildrenRecursively(this GameObject gameObject)
         {
             var children = new List<GameObject>();
-            children.Add(gameObject);
 
-            // GetComponentsInChildren skips inactive children by default.
+            // GetComponentsInChildren starts with the object itself and skips inactive children by
+            // default.
             var foundedChildren = gameObject.GetComponentsInChildren<Transform>();
             foreach (var child in foundedChildren)
                 children.Add(child.gameObject);
@@ -25,11 +25,7 @@ namespace BrasaNia
         {
             var components = new List<T>();
 
-            var componentOfSelf = gameObject.GetComponent<T>();
-
-            if (componentOfSelf != null)
-                components.Add(componentOfSelf);
-
+            // The object's own components come first.
             var foundedComponents = gameObject.GetComponentsInChildren<T>();
             foreach (var foundedComponent in foundedComponents)
                 components.Add(foundedComponent);
