@@ -1,10 +1,13 @@
 // Stands in for the Unity engine (namespace UnityEngine), which is not on these machines: a plain
 // in-process stand-in with only the members that the project's code calls. Coroutines run to their
-// end inside StartCoroutine, on the stand-in's own clock (Time).
+// end inside StartCoroutine, on the stand-in's own clock (Time). WWW has no network: it reads
+// file:// URLs and hands Facebook's video host to the Facebook stand-in.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text;
 
 namespace UnityEngine
 {
@@ -320,5 +323,53 @@ namespace UnityEngine
         public static void LogError(object message, Object context) { LogError(message); }
         public static void LogException(Exception exception) { LogError(exception); }
         public static void LogException(Exception exception, Object context) { LogException(exception); }
+    }
+
+    public enum RuntimePlatform { LinuxPlayer, IPhonePlayer }
+
+    public static class Application
+    {
+        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+    }
+
+    public class WWWForm
+    {
+        internal readonly Dictionary<string, string> fields = new Dictionary<string, string>();
+        internal readonly Dictionary<string, Tuple<string, byte[]>> files = new Dictionary<string, Tuple<string, byte[]>>();
+
+        public void AddField(string fieldName, string value) { fields[fieldName] = value; }
+        public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType) { files[fieldName] = Tuple.Create(fileName, contents); }
+    }
+
+    /// <summary>Done as soon as it is made.</summary>
+    public class WWW : IDisposable
+    {
+        readonly byte[] _bytes;
+
+        public WWW(string url) : this(url, null) { }
+        public WWW(string url, WWWForm form)
+        {
+            var uri = new Uri(url);
+            if (uri.IsFile)
+            {
+                try { _bytes = File.ReadAllBytes(uri.LocalPath); }
+                catch (IOException e) { error = e.Message; }
+            }
+            else if (uri.Host == "graph-video.facebook.com")
+                _bytes = Encoding.UTF8.GetBytes(Facebook.FB.VideoHost(uri, form));
+            else
+                error = "Could not resolve host " + uri.Host + ": there is no network";
+        }
+
+        public string text { get { return _bytes == null ? "" : Encoding.UTF8.GetString(_bytes); } }
+        public string error { get; private set; }
+        public bool isDone { get { return true; } }
+        public float uploadProgress { get { return 1; } }
+        /// <summary>A blank texture of the size in the PNG's header.</summary>
+        public Texture2D texture { get { return new Texture2D(BigEndian(16), BigEndian(20)); } }
+
+        int BigEndian(int offset) { return _bytes[offset] << 24 | _bytes[offset + 1] << 16 | _bytes[offset + 2] << 8 | _bytes[offset + 3]; }
+
+        public void Dispose() { }
     }
 }

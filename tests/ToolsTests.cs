@@ -3,17 +3,9 @@ using System.IO;
 using System.Linq;
 using BrasaNia;
 using BrasaNia.Tools;
+using SelriRo.Game;
 using UnityEngine;
 using Xunit;
-
-public enum TestArt
-{
-	[ResourcePath("Prefabs/GUI/HeroPrf")]
-	Hero,
-	[ResourcePath("Prefabs/Planets/Planet$Prf")]
-	Planet,
-	Unnamed,
-}
 
 [UIEvent(UIEventCategory.Navigation)]
 public class SavedScore
@@ -30,15 +22,15 @@ public class ToolsTests
 		var container = new ResourcesContainer<GameObject>();
 		Func<string, string> red = path => path.Replace("$", "Red");
 
-		Assert.Equal("HeroPrf", container.Add(TestArt.Hero).name);
-		Assert.Equal("PlanetRedPrf", container.Add(TestArt.Planet, red).name);
-		Assert.Equal("PlanetBluePrf", container.Add(TestArt.Planet, path => path.Replace("$", "Blue")).name);
-		Assert.Equal("PlanetRedPrf", container[TestArt.Planet, red].name);
-		Assert.Throws<ArgumentException>(() => container.Add(TestArt.Hero));
-		Assert.Throws<ArgumentException>(() => container.Add(TestArt.Unnamed));
+		Assert.Equal("LeaderBoardMenuPrf", container.Add(LeaderBoardTypes.Menu).name);
+		Assert.Equal("PlanetMediumRedPrf", container.Add(LevelSelectionTypes.Planet, red).name);
+		Assert.Equal("PlanetMediumBluePrf", container.Add(LevelSelectionTypes.Planet, path => path.Replace("$", "Blue")).name);
+		Assert.Equal("PlanetMediumRedPrf", container[LevelSelectionTypes.Planet, red].name);
+		Assert.Throws<ArgumentException>(() => container.Add(LeaderBoardTypes.Menu));
+		Assert.Throws<ArgumentException>(() => container.Add(InvisibleModeType.Regular));
 
-		container.Remove(TestArt.Planet, red);
-		Assert.Equal(new[] { "HeroPrf", "PlanetBluePrf" }, container.Select(asset => asset.name));
+		container.Remove(LevelSelectionTypes.Planet, red);
+		Assert.Equal(new[] { "LeaderBoardMenuPrf", "PlanetMediumBluePrf" }, container.Select(asset => asset.name));
 		container.Clear();
 		Assert.Empty(container);
 	}
@@ -78,10 +70,11 @@ public class ToolsTests
 	[Fact]
 	public void CommonExtensionsFindAttributesAndTypes()
 	{
-		Assert.Equal("Prefabs/GUI/HeroPrf", TestArt.Hero.GetAttributeOfType<ResourcePathAttribute>().Path);
-		Assert.Null(TestArt.Unnamed.GetAttributeOfType<ResourcePathAttribute>());
+		Assert.Equal("Prefabs/GUI/Leaderboard/LeaderBoardSlotPrf", LeaderBoardTypes.Slot.GetAttributeOfType<ResourcePathAttribute>().Path);
+		Assert.Null(InvisibleModeType.Regular.GetAttributeOfType<ResourcePathAttribute>());
+		Assert.Equal(typeof(LeaderboardState), typeof(LeaderBoardTypes).GetAttributeOfType<OwnerAttribute>().Owner);
 		Assert.Equal(UIEventCategory.Dialogs, typeof(DialogsEvents).GetAttributeOfType<UIEventAttribute>().Category);
-		Assert.Null(typeof(TestArt).GetAttributeOfType<UIEventAttribute>());
+		Assert.Null(typeof(LeaderBoardTypes).GetAttributeOfType<UIEventAttribute>());
 		Assert.Equal(new[] { typeof(DialogsEvents), typeof(SavedScore), typeof(WindowBaseEvents) },
 			CommonExtensions.GetTypesWith<UIEventAttribute>().OrderBy(t => t.Name));
 		Assert.Equal(typeof(StateMachine), AppDomain.CurrentDomain.GetType("BrasaNia.StateMachine"));

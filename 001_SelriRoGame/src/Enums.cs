@@ -1,6 +1,35 @@
 using BrasaNia;
 
 namespace SelriRo.Game {
+	public enum AppRequestOperationResult {
+		Success,
+		Cancelled,
+		Error,
+	}
+
+	public enum FacebookEvents {
+		StartLogin,
+		FinishLogin,
+		StartLogout,
+		FinishLogout,
+	}
+
+	public enum FacebookOperationResult {
+		Success,
+		LoginFailed,
+		PermissionDenied,
+		FacebookError,
+	}
+
+	/// <summary>
+	/// The names are Facebook's own permission strings, as GetPermissionStatuses parses them.
+	/// </summary>
+	public enum FacebookPermission {
+		public_profile,
+		user_friends,
+		publish_actions,
+	}
+
 	/// <summary>
 	/// None is 0, so default(InvisibleModeType) and unassigned fields read as None.
 	/// </summary>

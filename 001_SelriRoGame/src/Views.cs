@@ -1,0 +1,7 @@
+namespace SelriRo.Game
+{
+	// The views that the interfaces name.
+	public class PlanetSlot { }
+	public class GameLevelProgressView { }
+	public class MissionSavedFacebookFriendsBar { }
+}
