@@ -30,6 +30,7 @@ namespace Facebook
     public static class FB
     {
         static int _lastId = 1000;
+        static readonly FBResult NotLoggedIn = new FBResult(null, "An active access token is required");
 
         public static Dictionary<string, string> Graph = new Dictionary<string, string>();
 
@@ -68,7 +69,7 @@ namespace Facebook
         {
             string path = query.Split('?')[0], json;
             if (!IsLoggedIn)
-                callback(new FBResult(null, "An active access token is required"));
+                callback(NotLoggedIn);
             else if (method == HttpMethod.POST)
             {
                 Graph[path] = JsonSerializer.Serialize(formData);
@@ -87,7 +88,7 @@ namespace Facebook
         {
             if (!IsLoggedIn)
             {
-                callback(new FBResult(null, "An active access token is required"));
+                callback(NotLoggedIn);
                 return;
             }
             var id = NewId();
@@ -101,7 +102,7 @@ namespace Facebook
             int? maxRecipients = null, string data = "", string title = "", FacebookDelegate callback = null)
         {
             if (!IsLoggedIn)
-                callback(new FBResult(null, "An active access token is required"));
+                callback(NotLoggedIn);
             else if (to == null || to.Length == 0)
                 callback(Answer(new { cancelled = true }));
             else

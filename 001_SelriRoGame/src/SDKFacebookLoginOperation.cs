@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using Facebook;
 using BrasaNia;
 
@@ -34,7 +33,7 @@ namespace SelriRo.Game
 			_eventDispatcher.Raise(FacebookEvents.StartLogin, null, null);
 
 			// The scope is the permissions' names, comma separated.
-			string scope = string.Join(",", permissions.Select(permission => permission.ToString()).ToArray());
+			string scope = string.Join(",", permissions);
 
 			FB.Login(scope, (FBResult result) =>
 			{
@@ -44,8 +43,7 @@ namespace SelriRo.Game
 					DebugManager.Instance.LogWarning("Facebook login failed: " + result.Error);
 				}
 
-				if (callback != null)
-					callback(success);
+				callback(success);
 
 				_eventDispatcher.Raise(FacebookEvents.FinishLogin, null, null);
 			});

@@ -7,24 +7,13 @@ namespace BrasaNia
     /// </summary>
     internal class OrderedEventHandler
     {
-        private EventHandler m_Handler;
-        private int m_Priority;
+        public EventHandler Handler { get; private set; }
+        public int Priority { get; private set; }
 
         public OrderedEventHandler(EventHandler handler, int priority)
         {
             Handler = handler;
             Priority = priority;
-        }
-
-        public EventHandler Handler
-        {
-            get { return m_Handler; }
-            private set { m_Handler = value; }
-        }
-        public int Priority
-        {
-            get { return m_Priority; }
-            private set { m_Priority = value; }
         }
     }
 }
