@@ -28,6 +28,15 @@ public class LoggedState : UnityState
 public class A : LoggedState { }
 public class B : LoggedState { }
 public class C : LoggedState { }
+public class Slow : LoggedState
+{
+	public static Action Resume;
+	protected override void Activate(Action onActivated) => Resume = onActivated;
+}
+public class Loading : LoggedState
+{
+	protected override void LoadResources(Action onLoaded) { new Spawning(this); base.LoadResources(onLoaded); }
+}
 
 public class LoggedChild : UnityStateChild<LoggedState>
 {
@@ -44,6 +53,11 @@ public class LoggedChild : UnityStateChild<LoggedState>
 	protected override void Deactivate() => Add("Deactivate");
 	protected override void Destroy(Action onDestroyed) { Add("DestroyAsync"); onDestroyed(); }
 	protected override void Destroy() => Add("Destroy");
+}
+public class Spawning : LoggedChild
+{
+	public Spawning(LoggedState state) : base(state) { }
+	protected override void Activate(Action onActivated) { new LoggedChild(ParentState); base.Activate(onActivated); }
 }
 
 public class StateMachineTests
@@ -103,15 +117,23 @@ public class StateMachineTests
 	}
 
 	[Fact]
-	public void DestroyedMachineRefusesEveryCall()
+	public void BusyOrDestroyedMachineRefusesEveryCall()
 	{
+		_machine.Push<Slow>();
+		Assert.Equal(StateMachineStatus.Processing, _machine.Status);
+		Assert.Throws<OperationCanceledException>(() => _machine.Push<A>());
+		Assert.Throws<OperationCanceledException>(() => _machine.Pop());
+		Slow.Resume();
+		Assert.Equal(new[] { "Slow" }, _machine.Select(s => s.GetType().Name));
+		Assert.Equal(StateMachineStatus.Idle, _machine.Status);
+
 		_machine.Push<A>();
 		var destroyed = false;
 		_machine.Destroy(() => destroyed = true);
 
 		Assert.True(destroyed);
 		Assert.Equal(StateMachineStatus.Destroyed, _machine.Status);
-		Assert.Equal("A.Destroy", LoggedState.Log.Last(s => !s.Contains(':')));
+		Assert.Equal("Slow.Destroy", LoggedState.Log.Last(s => !s.Contains(':')));
 		Assert.Throws<OperationCanceledException>(() => _machine.Push<A>());
 		Assert.Throws<OperationCanceledException>(() => _machine.Pop());
 		Assert.Throws<OperationCanceledException>(() => _machine.Clear());
@@ -154,6 +176,16 @@ public class StateMachineTests
 		// The late child alone is left to follow the state out.
 		var popped = Run(() => _machine.Pop()).Where(s => !s.Contains(':'));
 		Assert.Equal(ChildStep("Deactivate", false).Concat(ChildStep("Destroy", false)), popped);
+	}
+
+	[Fact]
+	public void ChildrenMadeDuringAStepAreServedOnce()
+	{
+		// Loading makes a child while loading, and that child makes a sibling while activating.
+		var processed = false;
+		var log = Run(() => _machine.Push<Loading>(null, () => processed = true));
+		Assert.True(processed);
+		Assert.Equal(new[] { "Child.InitializeAsync", "Child.Initialize", "Child.Initialize" }, log.Where(s => s.StartsWith("Child.Initialize")));
 	}
 
 	[Fact]

@@ -38,13 +38,14 @@ public class ToolsTests
 	[Fact]
 	public void ArgumentsReadEveryFlagForm()
 	{
-		var arguments = new Arguments(new[] { "-level", "3", "--mode=pvp", "/name:\"Sam Ro\"", "-debug", "--level=9", "-fast" });
+		var arguments = new Arguments(new[] { "-level", "3", "--mode=pvp", "/name:\"Sam Ro\"", "-debug", "--level=9", "-fast", "-path", "C:\\Games" });
 
 		Assert.Equal("3", arguments["level"]);
 		Assert.Equal("pvp", arguments["MODE"]);
 		Assert.Equal("Sam Ro", arguments["name"]);
 		Assert.Equal("true", arguments["debug"]);
 		Assert.Equal("true", arguments["fast"]);
+		Assert.Equal("C:\\Games", arguments["path"]);
 		Assert.Null(arguments["missing"]);
 	}
 

@@ -70,9 +70,9 @@ namespace BrasaNia
 		{
 			_children.Add(child);
 
-			// A child added after the state left Awake only gets a sync Initialize here. This call
-			// does not load or activate it.
-			if (Status != StateMachineMemberStatus.Awake)
+			// A child added after the state's initialize step only gets a sync Initialize here. This
+			// call does not load or activate it. One added earlier is initialized by that step.
+			if (Status > StateMachineMemberStatus.Initializing)
 				InvokeActionInChild(child, ActionType.Initialize);
 		}
 		/// <summary>
@@ -150,15 +150,15 @@ namespace BrasaNia
 		private void InvokeActionInChildrenAsync(ActionType actionType, Action onDone)
 		{
 			// i counts finished children across all callbacks, and onDone fires once i reaches the
-			// current child count. With three children, onDone runs on the third callback,
+			// child count taken here. With three children, onDone runs on the third callback,
 			// whatever order they finish in.
-			int i = 0;
+			int i = 0, count = _children.Count;
 
 			Action onChildActionDone = () =>
 			{
 				i++;
 
-				if (i >= _children.Count)
+				if (i >= count)
 					onDone();
 			};
 
@@ -210,7 +210,6 @@ namespace BrasaNia
 				// All children are started at once in order of addition, with no waiting between
 				// them and no reversal for Deactivate or Destroy. Count is fixed first, so
 				// children added during the loop are not started here.
-				var count = _children.Count;
 				for (int i1 = 0; i1 < count; i1++)
 					invokeAction(_children[i1]);
 			}

@@ -65,8 +65,10 @@ namespace BrasaNia
 			};
 
 			// Clear has to finish before the new state is added, so the new state ends up alone in
-			// the stack.
-			Clear(() => AddNewState<T>(stateParams, onComplete));
+			// the stack. Clear switches to Processing itself and leaves Idle, so the status is
+			// switched around it.
+			Status = StateMachineStatus.Idle;
+			Clear(() => { TryToSwitchToProcessingStatus(); AddNewState<T>(stateParams, onComplete); });
 		}
 		public void Pop(Action onProcessed = null)
 		{
@@ -100,7 +102,11 @@ namespace BrasaNia
 			// A state below the top is destroyed without a deactivate step, because the Push that
 			// covered it already deactivated it.
 			if (CurrentState == state)
+			{
+				// Pop switches to Processing itself.
+				Status = StateMachineStatus.Idle;
 				Pop(onComplete);
+			}
 			else
 				DestroyState(state, onComplete);
 		}
@@ -161,6 +167,8 @@ namespace BrasaNia
 				TryToInvokeAction(onDestroyed);
 			};
 
+			// Clear switches to Processing itself.
+			Status = StateMachineStatus.Idle;
 			Clear(onComplete);
 		}
 		#endregion
@@ -310,7 +318,7 @@ namespace BrasaNia
 			if (Status == StateMachineStatus.Destroyed)
 				throw new OperationCanceledException("State machine has been destroyed but you are still trying to access it");
 
-			Status = StateMachineStatus.Idle;
+			Status = StateMachineStatus.Processing;
 		}
 		#endregion
 		#endregion

@@ -27,6 +27,10 @@ namespace BrasaNia.Tools
             foreach (var Txt in Args)
             {
                 var Parts = Spliter.Split(Txt, 3);
+                // Only a word that starts with a flag prefix is split: any other is a bare word,
+                // whatever = or : it holds.
+                if (Parts[0].Length > 0)
+                    Parts = new[] { Txt };
                 switch (Parts.Length)
                 {
                     case 1:

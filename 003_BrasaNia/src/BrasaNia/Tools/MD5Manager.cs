@@ -12,7 +12,7 @@ namespace BrasaNia.Tools
         public static string GetMd5Hash(string input)
         {
             // Create a new instance of the MD5 object.
-            System.Security.Cryptography.MD5 md5Hash = System.Security.Cryptography.MD5.Create();
+            using System.Security.Cryptography.MD5 md5Hash = System.Security.Cryptography.MD5.Create();
 
             // Convert the input string to a byte array and compute the hash.
             byte[] data = md5Hash.ComputeHash(System.Text.Encoding.UTF8.GetBytes(input));
