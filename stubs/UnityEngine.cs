@@ -329,7 +329,8 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+        // A test may set another platform.
+        public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
     }
 
     public class WWWForm

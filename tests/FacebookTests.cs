@@ -171,14 +171,17 @@ public class FacebookTests : IAchievments, IFeed
 		var path = Path.GetTempFileName();
 		File.WriteAllBytes(path, new byte[1234]);
 		var results = new List<bool>();
-		_manager.SendVideo(path, "fatality.mov", "Fatality", "Watch", new[] { "t8", "t7" }, results.Add, progress => { }, 0.5f);
+		_manager.SendVideo(path, "fatality.mov", "Fatality & Friends", "Watch", new[] { "t8", "t7" }, results.Add, progress => { }, 0.5f);
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		_manager.SendVideo(path, "fatality.mov", "Fatality", "Watch", new[] { "t8" }, results.Add, progress => { }, 0.5f);
+		Application.platform = RuntimePlatform.LinuxPlayer;
 		FB.Logout();
 		_manager.SendVideo(path, "fatality.mov", "Fatality", "Watch", new[] { "t8" }, results.Add, progress => { }, 0.5f);
 		File.Delete(path);
 
-		Assert.Equal(new[] { true, false }, results);
+		Assert.Equal(new[] { true, false, false }, results);
 		var video = FB.Graph.Single(pair => pair.Value.Contains("fatality.mov")).Value;
-		Assert.Contains("\"title\":\"Fatality\"", video);
+		Assert.Contains("\"title\":\"Fatality \\u0026 Friends\"", video);
 		Assert.Contains("\"file_size\":1234", video);
 		Assert.Contains("\"tags\":[\"t8\",\"t7\"]", video);
 	}

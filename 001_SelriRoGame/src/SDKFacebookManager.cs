@@ -402,9 +402,9 @@ namespace SelriRo.Game
 			Action<float> progressCallback, float progressFrequency)
 		{
 			// The upload bypasses FB.API and posts straight to the video host, so the access token
-			// is passed in the query string.
+			// is passed in the query string. The title and description are escaped for it.
 			string requestURL = string.Format("https://graph-video.facebook.com/me/videos" + 
-				"?title={0}&description={1}&access_token={2}", title, description, FB.AccessToken);
+				"?title={0}&description={1}&access_token={2}", Uri.EscapeDataString(title), Uri.EscapeDataString(description), FB.AccessToken);
 
 			//Call from main thread.
 			Action<bool, string> convertedCallback = (bool success, string responce) =>
@@ -452,8 +452,12 @@ namespace SelriRo.Game
 				}
 			};			
 
+			// No upload is made on the iPhone, so the caller is told it failed.
 			if (Application.platform == RuntimePlatform.IPhonePlayer)
+			{
+				callback(false);
 				return;
+			}
 
 			WWWForm form = new WWWForm();
 			form.AddBinaryData("file", File.ReadAllBytes(filePath), fileName, "multipart/form-data");
