@@ -114,6 +114,7 @@ public class StateMachineTests
 		Assert.Equal(Removed("A").Concat(Step("C", "Destroy")), Run(() => _machine.Clear()));
 		Assert.Null(_machine.CurrentState);
 		Assert.Throws<InvalidOperationException>(() => _machine.Pop());
+		Assert.Equal(Added("A"), Run(() => _machine.Push<A>()));
 	}
 
 	[Fact]

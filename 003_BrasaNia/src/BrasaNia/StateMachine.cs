@@ -87,7 +87,10 @@ namespace BrasaNia
 			else if (StatesCount == 1)
 				DeactivateState(CurrentState, () => DestroyState(CurrentState, onComplete));
 			else
+			{
+				Status = StateMachineStatus.Idle;
 				throw new InvalidOperationException("Can't pop. State machine is empty");
+			}
 		}
 		public void Remove(State state, Action onProcessed = null)
 		{
