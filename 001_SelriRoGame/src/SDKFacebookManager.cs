@@ -250,12 +250,12 @@ namespace SelriRo.Game
 				{
 					// bool.Parse throws if is_silhouette is missing or not "true"/"false". The
 					// catch below turns that into a failed result.
-					bool isSiluet = bool.Parse(JSON.Parse(result.Text)["data"]["is_silhouette"].Value);
+					bool isSilhouette = bool.Parse(JSON.Parse(result.Text)["data"]["is_silhouette"].Value);
 					string urlString = JSON.Parse(result.Text)["data"]["url"].Value;
 					int width = JSON.Parse(result.Text)["data"]["width"].AsInt;
 					int height = JSON.Parse(result.Text)["data"]["height"].AsInt;
 					
-					var friendPictureInfo = new FacebookFriendPictureInfo(urlString, width, height, isSiluet);
+					var friendPictureInfo = new FacebookFriendPictureInfo(urlString, width, height, isSilhouette);
 					
 					callback(true, friendPictureInfo);
 				}
@@ -293,12 +293,12 @@ namespace SelriRo.Game
 					{
 						string taggableID = rawFriends[i]["id"].Value;
 						string name = rawFriends[i]["name"].Value;
-						bool isSiluet = rawFriends[i]["picture"]["data"]["is_silhouette"].AsBool;
+						bool isSilhouette = rawFriends[i]["picture"]["data"]["is_silhouette"].AsBool;
 						string urlString = rawFriends[i]["picture"]["data"]["url"].Value;
 						int width = rawFriends[i]["picture"]["data"]["width"].AsInt;
 						int height = rawFriends[i]["picture"]["data"]["height"].AsInt;
 						
-						var picInfo = new FacebookFriendPictureInfo(urlString, width, height, isSiluet);						
+						var picInfo = new FacebookFriendPictureInfo(urlString, width, height, isSilhouette);						
 						// This constructor throws on an empty id or a default picture. One bad
 						// entry therefore fails the whole list via the catch.
 						var taggableFriend = new TaggableFriendInfo(taggableID, name, picInfo);						
@@ -588,8 +588,7 @@ namespace SelriRo.Game
 		{
 			// Throws if the response is not a JSON object; the caller's catch reports that as
 			// failure. A missing "id" returns null.
-			object responceObject = Facebook.MiniJSON.Json.Deserialize(videoUploadResponce);
-			Dictionary<string, object> responceJSON = (Dictionary<string, object>)responceObject;
+			Dictionary<string, object> responceJSON = (Dictionary<string, object>)Facebook.MiniJSON.Json.Deserialize(videoUploadResponce);
 			object idValue;
 			responceJSON.TryGetValue(key: "id", value: out idValue);
 

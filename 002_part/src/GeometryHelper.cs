@@ -25,11 +25,10 @@ public static class GeometryHelper
 
     private static Rect BuildScreenRect(Vector2[] screenPoints)
     {
-        var screenPointsList = screenPoints.ToList();
-        var minX = screenPointsList.Min(point => point.x);
-        var maxX = screenPointsList.Max(point => point.x);
-        var minY = screenPointsList.Min(point => point.y);
-        var maxY = screenPointsList.Max(point => point.y);
+        var minX = screenPoints.Min(point => point.x);
+        var maxX = screenPoints.Max(point => point.x);
+        var minY = screenPoints.Min(point => point.y);
+        var maxY = screenPoints.Max(point => point.y);
         // Width and height add one so a single point, or points sharing one coordinate, still give
         // a rect one pixel wide rather than zero; e.g. x from 10 to 20 gives width 11.
         var rect = new Rect(minX, minY, maxX - minX + 1, maxY - minY + 1);

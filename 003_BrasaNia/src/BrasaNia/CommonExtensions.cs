@@ -21,15 +21,13 @@ namespace BrasaNia
         {
             Attribute[] attributes = Attribute.GetCustomAttributes(type);
             // Inherited attributes count too. Returns the first match, or null when there is none.
-            T attributeToFind = (T)attributes.Where(a => a is T).FirstOrDefault();
-            return attributeToFind;
+            return (T)attributes.Where(a => a is T).FirstOrDefault();
         }
 
         public static T[] GetAttributesOfType<T>(this Type type) where T : System.Attribute
         {
             Attribute[] attributes = Attribute.GetCustomAttributes(type);
-            T[] attributeToFind = attributes.Where(a => a is T).Select(a=> (T)a).ToArray();
-            return attributeToFind;
+            return attributes.Where(a => a is T).Select(a=> (T)a).ToArray();
         }
 
         /// <summary>
@@ -73,7 +71,8 @@ namespace BrasaNia
                 result = result.Replace(patternParts[0], string.Empty);
             if (patternParts[1].Length > 0)
                 result = result.Replace(patternParts[1], string.Empty);
-            return result;        }
+            return result;
+        }
         
         //Math
         public static bool IsOdd(this int value)

@@ -10,8 +10,7 @@ namespace BrasaNia
         {
             // Delegate equality applies, so a newly created delegate for the same method and
             // target still matches.
-            IEnumerable<OrderedEventHandler> containedOrderedEventHandlers = collection.Where(element => element.Handler == handler);
-            return containedOrderedEventHandlers.Count() > 0;
+            return collection.Where(element => element.Handler == handler).Count() > 0;
         }
         public static bool ContainsEventHandler(this List<OrderedEventHandler> collection, EventHandler handler, out OrderedEventHandler orderedEventHandler)
         {
@@ -24,9 +23,8 @@ namespace BrasaNia
         }
         public static OrderedEventHandler GetOrderedEventHandler(this List<OrderedEventHandler> collection, EventHandler handler)
         {
-            IEnumerable<OrderedEventHandler> containedOrderedEventHandlers = collection.Where(element => element.Handler == handler);
             // First() throws InvalidOperationException when nothing matches.
-            return containedOrderedEventHandlers.First();
+            return collection.Where(element => element.Handler == handler).First();
         }
     }
 }

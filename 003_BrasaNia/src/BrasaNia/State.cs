@@ -149,16 +149,16 @@ namespace BrasaNia
 		}
 		private void InvokeActionInChildrenAsync(ActionType actionType, Action onDone)
 		{
-			// i counts finished children across all callbacks, and onDone fires once i reaches the
-			// child count taken here. With three children, onDone runs on the third callback,
-			// whatever order they finish in.
-			int i = 0, count = _children.Count;
+			// finished counts finished children across all callbacks, and onDone fires once it
+			// reaches the child count taken here. With three children, onDone runs on the third
+			// callback, whatever order they finish in.
+			int finished = 0, count = _children.Count;
 
 			Action onChildActionDone = () =>
 			{
-				i++;
+				finished++;
 
-				if (i >= count)
+				if (finished >= count)
 					onDone();
 			};
 
@@ -210,8 +210,8 @@ namespace BrasaNia
 				// All children are started at once in order of addition, with no waiting between
 				// them and no reversal for Deactivate or Destroy. Count is fixed first, so
 				// children added during the loop are not started here.
-				for (int i1 = 0; i1 < count; i1++)
-					invokeAction(_children[i1]);
+				for (int i = 0; i < count; i++)
+					invokeAction(_children[i]);
 			}
 			else
 			{

@@ -16,7 +16,7 @@ namespace BrasaNia
 		#region Fields
 		private StateMachineStatus _status;
 		private List<State> _states = new List<State>();
-		private EventManager _eventDispather = new EventManager();
+		private EventManager _eventDispatcher = new EventManager();
 		#endregion
 
 		#region Constructor
@@ -164,8 +164,8 @@ namespace BrasaNia
 			Action onComplete = () =>
 			{
 				_states = null;
-				_eventDispather.Destroy();
-				_eventDispather = null;
+				_eventDispatcher.Destroy();
+				_eventDispatcher = null;
 				Status = StateMachineStatus.Destroyed;
 				TryToInvokeAction(onDestroyed);
 			};
@@ -195,7 +195,7 @@ namespace BrasaNia
 			// One args instance is shared by every event raised in this step.
 			var eventArgs = new StateMachineEventArgs(state);
 
-			Action<StateMachineEvents> raiseEvent = (eventType) => _eventDispather.Raise(eventType, this, eventArgs);
+			Action<StateMachineEvents> raiseEvent = (eventType) => _eventDispatcher.Raise(eventType, this, eventArgs);
 
 			raiseEvent(StateMachineEvents.StateStartsAwake);
 
@@ -209,7 +209,7 @@ namespace BrasaNia
 		{
 			var eventArgs = new StateMachineEventArgs(state);
 
-			Action<StateMachineEvents> raiseEvent = (eventType) => _eventDispather.Raise(eventType, this, eventArgs);
+			Action<StateMachineEvents> raiseEvent = (eventType) => _eventDispatcher.Raise(eventType, this, eventArgs);
 			// The async variant runs first, and its callback runs the sync variant. Listeners see
 			// StartsAsync, FinishedAsync, Starts, Finished. If the state never calls back, the
 			// chain stops and onProcessed never runs. The steps below follow the same pattern.
@@ -231,7 +231,7 @@ namespace BrasaNia
 		{
 			var eventArgs = new StateMachineEventArgs(state);
 
-			Action<StateMachineEvents> raiseEvent = (eventType) => _eventDispather.Raise(eventType, this, eventArgs);
+			Action<StateMachineEvents> raiseEvent = (eventType) => _eventDispatcher.Raise(eventType, this, eventArgs);
 			Action onStateInitialized = () =>
 			{
 				raiseEvent(StateMachineEvents.StateFinishedInitializeAsync);
@@ -250,7 +250,7 @@ namespace BrasaNia
 		{
 			var eventArgs = new StateMachineEventArgs(state);
 
-			Action<StateMachineEvents> raiseEvent = (eventType) => _eventDispather.Raise(eventType, this, eventArgs);
+			Action<StateMachineEvents> raiseEvent = (eventType) => _eventDispatcher.Raise(eventType, this, eventArgs);
 			Action onStateActivated = () =>
 			{
 				raiseEvent(StateMachineEvents.StateFinishedActivateAsync);
@@ -269,7 +269,7 @@ namespace BrasaNia
 		{
 			var eventArgs = new StateMachineEventArgs(state);
 
-			Action<StateMachineEvents> raiseEvent = (eventType) => _eventDispather.Raise(eventType, this, eventArgs);
+			Action<StateMachineEvents> raiseEvent = (eventType) => _eventDispatcher.Raise(eventType, this, eventArgs);
 			Action onStateDeactivated = () =>
 			{
 				raiseEvent(StateMachineEvents.StateFinishedDeactivateAsync);
@@ -288,7 +288,7 @@ namespace BrasaNia
 		{
 			var eventArgs = new StateMachineEventArgs(state);
 
-			Action<StateMachineEvents> raiseEvent = (eventType) => _eventDispather.Raise(eventType, this, eventArgs);
+			Action<StateMachineEvents> raiseEvent = (eventType) => _eventDispatcher.Raise(eventType, this, eventArgs);
 			Action onStateDestroyed = () =>
 			{
 				raiseEvent(StateMachineEvents.StateFinishedDestroyAsync);
@@ -330,8 +330,8 @@ namespace BrasaNia
 		/// <summary>
 		/// priority is passed through to EventManager unchanged.
 		/// </summary>
-		public void Subscribe(StateMachineEvents stateMachineEvent, EventHandler handler, int priority = 0) => _eventDispather.Subscribe(stateMachineEvent, handler, priority);
-		public void Unsubscribe(StateMachineEvents stateMachineEvent, EventHandler handler) => _eventDispather.Unsubscribe(stateMachineEvent, handler);
+		public void Subscribe(StateMachineEvents stateMachineEvent, EventHandler handler, int priority = 0) => _eventDispatcher.Subscribe(stateMachineEvent, handler, priority);
+		public void Unsubscribe(StateMachineEvents stateMachineEvent, EventHandler handler) => _eventDispatcher.Unsubscribe(stateMachineEvent, handler);
 		#endregion
 
 		#region Interfaces Implementations

@@ -50,17 +50,17 @@ namespace BrasaNia
 
         public static Vector3 CenterPoint(this IEnumerable<Transform> transforms)
         {
-            var x = new Vector3(0, 0, 0);
-            float y = 0;
+            var sum = new Vector3(0, 0, 0);
+            float count = 0;
 
             //The inefficient and straight forward way of getting a center :)
             foreach (var t in transforms)
             {
-                x += t.position;
-                y++;
+                sum += t.position;
+                count++;
             }
             // An empty sequence divides by zero, giving NaN components.
-            return x / y;
+            return sum / count;
         }
 
         public static T GetComponentInParentRecursive<T>(this Transform transform, bool includeMySelf = false) where T : Component

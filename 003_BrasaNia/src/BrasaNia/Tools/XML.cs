@@ -49,9 +49,9 @@ namespace BrasaNia.Tools
         {
             var serializer = new XmlSerializer(typeof(T));
             T result;
-            using (XmlReader writer = XmlReader.Create(path))
+            using (XmlReader reader = XmlReader.Create(path))
             {
-                result = (T)serializer.Deserialize(writer);
+                result = (T)serializer.Deserialize(reader);
             }
             return result;
         }
