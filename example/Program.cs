@@ -1,4 +1,4 @@
-// Plays Unity's part for the three parts: builds in code what Unity's editor and scenes would hold,
+// Plays Unity's part for the game's code: builds in code what Unity's editor and scenes would hold,
 // and prints what the project's own code computes.
 using System;
 using System.Collections.Generic;
